@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ParseTextFileForCharacter : MonoBehaviour
+{
+    public TextAsset textFile;
+    public ParseTextFileForCharacter() { }
+    /// <summary>
+    /// Returns one character as a string; location must be within 0 to text length minus one or
+    /// indexing throws.
+    /// </summary>
+    public virtual string GetCharacter(int location)
+    {
+        char character = default(char);
+        string returnCharacter = null;
+        character = this.textFile.text[location];
+        returnCharacter = character.ToString();
+        return returnCharacter;
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+[Serializable]
+[ExecuteInEditMode]
+public class ParticlePlaybackControl : MonoBehaviour
+{
+    public ParticlePlaybackControl() { }
+    public virtual void PlayAllParticles()
+    {
+        // Includes systems on this object and inactive children are skipped.
+        Component[] particles = ((Component)this.gameObject).GetComponentsInChildren(typeof(ParticleSystem));
+        for (int index = 0; index < particles.Length; index++)
+            ((ParticleSystem)particles[index]).Play();
+    }
+    public virtual void PlaySomeParticles()
+    {
+        Component[] particles = ((Component)this.gameObject).GetComponentsInChildren(typeof(ParticleSystem));
+        int randomValue = 0;
+        for (int index = 0; index < particles.Length; index++)
+        {
+            // Range(0, 10) yields 0 to 9, so each system plays with even odds.
+            randomValue = UnityEngine.Random.Range(0, 10);
+            if ((randomValue >= 5))
+            {
+                ((ParticleSystem)particles[index]).Play();
+            }
+        }
+    }
+    public virtual void SimulateAllParticles()
+    {
+        Component[] particles = ((Component)this.gameObject).GetComponentsInChildren(typeof(ParticleSystem));
+        for (int index = 0; index < particles.Length; index++)
+        {
+            ((ParticleSystem)particles[index]).Simulate(0f, true, true);
+            ((ParticleSystem)particles[index]).Play();
+        }
+    }
+    public virtual void ResetAllParticles()
+    {
+        Component[] particles = ((Component)this.gameObject).GetComponentsInChildren(typeof(ParticleSystem));
+        for (int index = 0; index < particles.Length; index++)
+        {
+            ((ParticleSystem)particles[index]).Stop();
+            ((ParticleSystem)particles[index]).Clear();
+        }
+    }
+}
