@@ -10,13 +10,13 @@ public class ParticlePlaybackControl : MonoBehaviour
     public virtual void PlayAllParticles()
     {
         // Includes systems on this object and inactive children are skipped.
-        Component[] particles = ((Component)this.gameObject).GetComponentsInChildren(typeof(ParticleSystem));
+        Component[] particles = this.gameObject.GetComponentsInChildren(typeof(ParticleSystem));
         for (int index = 0; index < particles.Length; index++)
             ((ParticleSystem)particles[index]).Play();
     }
     public virtual void PlaySomeParticles()
     {
-        Component[] particles = ((Component)this.gameObject).GetComponentsInChildren(typeof(ParticleSystem));
+        Component[] particles = this.gameObject.GetComponentsInChildren(typeof(ParticleSystem));
         int randomValue = 0;
         for (int index = 0; index < particles.Length; index++)
         {
@@ -30,7 +30,7 @@ public class ParticlePlaybackControl : MonoBehaviour
     }
     public virtual void SimulateAllParticles()
     {
-        Component[] particles = ((Component)this.gameObject).GetComponentsInChildren(typeof(ParticleSystem));
+        Component[] particles = this.gameObject.GetComponentsInChildren(typeof(ParticleSystem));
         for (int index = 0; index < particles.Length; index++)
         {
             ((ParticleSystem)particles[index]).Simulate(0f, true, true);
@@ -39,7 +39,7 @@ public class ParticlePlaybackControl : MonoBehaviour
     }
     public virtual void ResetAllParticles()
     {
-        Component[] particles = ((Component)this.gameObject).GetComponentsInChildren(typeof(ParticleSystem));
+        Component[] particles = this.gameObject.GetComponentsInChildren(typeof(ParticleSystem));
         for (int index = 0; index < particles.Length; index++)
         {
             ((ParticleSystem)particles[index]).Stop();
