@@ -5,10 +5,7 @@ using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
-    public enum ActionCategory
-    {
-        Enable
-    }
+    public enum ActionCategory { Enable }
 
     public class ActionCategoryAttribute : Attribute
     {
@@ -38,10 +35,7 @@ namespace HutongGames.PlayMaker
         public bool Value;
         public bool IsNone;
 
-        public static implicit operator FsmBool(bool value)
-        {
-            return new FsmBool { Value = value };
-        }
+        public static implicit operator FsmBool(bool value) => new FsmBool { Value = value };
     }
 
     public class Fsm
@@ -67,14 +61,8 @@ namespace HutongGames.PlayMaker
 
         public virtual void OnUpdate() { }
 
-        public void Finish()
-        {
-            Finished = true;
-        }
+        public void Finish() => Finished = true;
 
-        public void LogError(string text)
-        {
-            Console.Error.WriteLine(text);
-        }
+        public void LogError(string text) => Console.Error.WriteLine(text);
     }
 }

@@ -11,10 +11,7 @@ namespace UnityEngine
         // The objects kept across scene loads.
         public static readonly HashSet<Object> keptAcrossLoads = new HashSet<Object>();
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            keptAcrossLoads.Add(target);
-        }
+        public static void DontDestroyOnLoad(Object target) => keptAcrossLoads.Add(target);
     }
 
     public class GameObject : Object
@@ -35,12 +32,8 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() where T : Component
-        {
-            return (T)components.Find(component => component is T);
-        }
+        public T GetComponent<T>() where T : Component => (T)components.Find(component => component is T);
 
-        // This object's components first, then its descendants' in order.
         public Component[] GetComponentsInChildren(Type type)
         {
             List<Component> found = components.FindAll(type.IsInstanceOfType);
@@ -54,15 +47,9 @@ namespace UnityEngine
     {
         public GameObject gameObject;
 
-        public Transform transform
-        {
-            get { return gameObject.transform; }
-        }
+        public Transform transform => gameObject.transform;
 
-        public T GetComponent<T>() where T : Component
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
         public Component GetComponentInChildren(Type type)
         {
@@ -80,10 +67,7 @@ namespace UnityEngine
         public Vector3 position;
         internal readonly List<Transform> children = new List<Transform>();
 
-        public void SetParent(Transform parent)
-        {
-            parent.children.Add(this);
-        }
+        public void SetParent(Transform parent) => parent.children.Add(this);
     }
 
     public class Renderer : Component
@@ -111,31 +95,19 @@ namespace UnityEngine
     {
         public bool isPlaying;
 
-        public void Play()
-        {
-            isPlaying = true;
-        }
+        public void Play() => isPlaying = true;
     }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying;
 
-        public void Play()
-        {
-            isPlaying = true;
-        }
+        public void Play() => isPlaying = true;
 
-        public void Stop()
-        {
-            isPlaying = false;
-        }
+        public void Stop() => isPlaying = false;
 
         // Fast-forwards the system, then leaves it paused.
-        public void Simulate(float t, bool withChildren, bool restart)
-        {
-            isPlaying = false;
-        }
+        public void Simulate(float t, bool withChildren, bool restart) => isPlaying = false;
 
         // No particles are kept here, so there are none to clear.
         public void Clear() { }
@@ -143,8 +115,7 @@ namespace UnityEngine
 
     public struct Vector2
     {
-        public float x;
-        public float y;
+        public float x, y;
 
         public Vector2(float x, float y)
         {
@@ -155,40 +126,21 @@ namespace UnityEngine
 
     public struct Vector3
     {
-        public float x;
-        public float y;
-        public float z;
-
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
+        public float x, y, z;
     }
 
     public static class Mathf
     {
-        public static float Abs(float f)
-        {
-            return Math.Abs(f);
-        }
+        public static float Abs(float f) => Math.Abs(f);
 
-        public static int RoundToInt(float f)
-        {
-            return (int)Math.Round(f);
-        }
+        public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 
     public static class Random
     {
         private static readonly System.Random random = new System.Random();
 
-        // From min up to but not including max.
-        public static int Range(int min, int max)
-        {
-            return random.Next(min, max);
-        }
+        public static int Range(int min, int max) => random.Next(min, max);
     }
 
     public enum KeyCode
@@ -202,10 +154,7 @@ namespace UnityEngine
         // Set by the host to the key that went down this frame.
         public static KeyCode keyDown;
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return key == keyDown;
-        }
+        public static bool GetKeyDown(KeyCode key) => key == keyDown;
     }
 
     public static class Application
@@ -213,10 +162,7 @@ namespace UnityEngine
         public static int targetFrameRate = -1;
         public static bool isPlaying = true;
 
-        public static void Quit()
-        {
-            isPlaying = false;
-        }
+        public static void Quit() => isPlaying = false;
     }
 
     public class ExecuteInEditMode : Attribute { }

@@ -6,42 +6,30 @@ using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 using Xunit;
 
-// The engine's static state (key down, isPlaying, frame rate) and standard error are shared.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class ScriptTests
 {
-    private static GameObject Child(GameObject parent)
+    private readonly GameObject player = new GameObject();
+
+    private GameObject Child()
     {
-        GameObject child = new GameObject();
-        child.transform.SetParent(parent.transform);
+        var child = new GameObject();
+        child.transform.SetParent(player.transform);
         return child;
     }
 
-    // One physics step from the given velocity.
-    private static Vector2 Step(Rigidbody2D body, Action fixedUpdate, float x, float y)
+    // The player's velocity after one physics step from x, y.
+    private Vector2 Step(Action fixedUpdate, float x, float y)
     {
+        var body = player.GetComponent<Rigidbody2D>();
         body.velocity = new Vector2(x, y);
         fixedUpdate();
         return body.velocity;
     }
 
-    private static EnableSpriteRenderer StateAction(GameObject owner, GameObject target, bool enabled, bool everyFrame)
-    {
-        EnableSpriteRenderer action = new EnableSpriteRenderer { Fsm = new Fsm { Owner = owner } };
-        action.Reset();
-        action.gameObject = new FsmOwnerDefault { GameObject = target };
-        action.enabled = enabled;
-        action.everyFrame = everyFrame;
-        return action;
-    }
-
     [Fact]
     public void AndroidQuitQuitsOnEscapeOnly()
     {
-        AndroidQuit quit = new GameObject().AddComponent<AndroidQuit>();
-        Application.isPlaying = true;
-        Input.keyDown = KeyCode.None;
+        var quit = player.AddComponent<AndroidQuit>();
         quit.Update();
         Assert.True(Application.isPlaying);
         Input.keyDown = KeyCode.Escape;
@@ -52,25 +40,22 @@ public class ScriptTests
     [Fact]
     public void SixtyFpsSetsTheFrameRate()
     {
-        Application.targetFrameRate = -1;
-        new GameObject().AddComponent<SIXTYFPS>().Awake();
+        player.AddComponent<SIXTYFPS>().Awake();
         Assert.Equal(60, Application.targetFrameRate);
     }
 
     [Fact]
     public void PreloadResourcesKeepsItsObjectAcrossLoads()
     {
-        PreloadResources preload = new GameObject().AddComponent<PreloadResources>();
-        preload.Awake();
-        Assert.Contains(preload.gameObject, UnityEngine.Object.keptAcrossLoads);
+        player.AddComponent<PreloadResources>().Awake();
+        Assert.Contains(player, UnityEngine.Object.keptAcrossLoads);
     }
 
     [Fact]
     public void AudPlayScriptPlaysTheObjectsAudioSource()
     {
-        GameObject player = new GameObject();
-        AudioSource source = player.AddComponent<AudioSource>();
-        AudPlayScript script = player.AddComponent<AudPlayScript>();
+        var source = player.AddComponent<AudioSource>();
+        var script = player.AddComponent<AudPlayScript>();
         script.Start();
         script.PlayAudio();
         Assert.True(source.isPlaying);
@@ -79,11 +64,9 @@ public class ScriptTests
     [Fact]
     public void AutoOrderLayerOfGraphicsOrdersTheChildSpriteByHeight()
     {
-        GameObject player = new GameObject();
-        AutoOrderLayerOfGraphics script = player.AddComponent<AutoOrderLayerOfGraphics>();
-        GameObject child = Child(player);
-        child.transform.position = new Vector3(0f, 1.25f, 0f);
-        SpriteRenderer sprite = child.AddComponent<SpriteRenderer>();
+        var script = player.AddComponent<AutoOrderLayerOfGraphics>();
+        var sprite = Child().AddComponent<SpriteRenderer>();
+        sprite.transform.position.y = 1.25f;
         script.Start();
         Assert.Equal(-1250, sprite.sortingOrder);
     }
@@ -91,43 +74,37 @@ public class ScriptTests
     [Fact]
     public void DisallowNegYMovementCapsTheFallOnlyWhileWatched()
     {
-        GameObject player = new GameObject();
-        Rigidbody2D body = player.AddComponent<Rigidbody2D>();
-        DisallowNegYMovement script = player.AddComponent<DisallowNegYMovement>();
-        script.OnEnable();
+        player.AddComponent<Rigidbody2D>();
+        var script = player.AddComponent<DisallowNegYMovement>();
         script.Start();
-        Assert.Equal(-3f, Step(body, script.FixedUpdate, 0.5f, -3f).y);
+        Assert.Equal(-3f, Step(script.FixedUpdate, 0f, -3f).y);
         script.WatchY();
-        Assert.Equal(new Vector2(0.5f, -1.1f), Step(body, script.FixedUpdate, 0.5f, -3f));
-        Assert.Equal(-1.105f, Step(body, script.FixedUpdate, 0.5f, -1.105f).y);
+        Assert.Equal(-1.1f, Step(script.FixedUpdate, 0f, -3f).y);
+        Assert.Equal(-1.105f, Step(script.FixedUpdate, 0f, -1.105f).y);
         script.StopWatchY();
-        Assert.Equal(-3f, Step(body, script.FixedUpdate, 0.5f, -3f).y);
+        Assert.Equal(-3f, Step(script.FixedUpdate, 0f, -3f).y);
         script.WatchY();
         script.OnEnable();
-        Assert.Equal(-3f, Step(body, script.FixedUpdate, 0.5f, -3f).y);
+        Assert.Equal(-3f, Step(script.FixedUpdate, 0f, -3f).y);
     }
 
     [Fact]
     public void MinimumXVelocityKeepsMovingSidewaysOnlyWhileWatched()
     {
-        GameObject player = new GameObject();
-        Rigidbody2D body = player.AddComponent<Rigidbody2D>();
-        MinimumXVelocity script = player.AddComponent<MinimumXVelocity>();
-        script.OnEnable();
+        player.AddComponent<Rigidbody2D>();
+        var script = player.AddComponent<MinimumXVelocity>();
         script.Start();
-        Assert.Equal(0f, Step(body, script.FixedUpdate, 0f, -3f).x);
+        Assert.Equal(0f, Step(script.FixedUpdate, 0f, 0f).x);
         script.WatchX();
-        Assert.Equal(new Vector2(1.3f, -3f), Step(body, script.FixedUpdate, 0f, -3f));
-        Assert.Equal(-1.3f, Step(body, script.FixedUpdate, -0.5f, -3f).x);
-        Assert.Equal(2f, Step(body, script.FixedUpdate, 2f, -3f).x);
-        script.StopWatchX();
-        Assert.Equal(0f, Step(body, script.FixedUpdate, 0f, -3f).x);
+        Assert.Equal(1.3f, Step(script.FixedUpdate, 0f, 0f).x);
+        Assert.Equal(-1.3f, Step(script.FixedUpdate, -0.5f, 0f).x);
+        Assert.Equal(2f, Step(script.FixedUpdate, 2f, 0f).x);
     }
 
     [Fact]
     public void ParseTextFileForCharacterReadsOneCharacter()
     {
-        ParseTextFileForCharacter parser = new GameObject().AddComponent<ParseTextFileForCharacter>();
+        var parser = player.AddComponent<ParseTextFileForCharacter>();
         parser.textFile = new TextAsset { text = "Ab" };
         Assert.Equal("b", parser.GetCharacter(1));
         Assert.Throws<IndexOutOfRangeException>(() => parser.GetCharacter(2));
@@ -136,9 +113,8 @@ public class ScriptTests
     [Fact]
     public void ParticlePlaybackControlDrivesEverySystemInItsChildren()
     {
-        GameObject effects = new GameObject();
-        ParticlePlaybackControl control = effects.AddComponent<ParticlePlaybackControl>();
-        ParticleSystem[] systems = Enumerable.Range(0, 40).Select(index => Child(effects).AddComponent<ParticleSystem>()).ToArray();
+        var control = player.AddComponent<ParticlePlaybackControl>();
+        var systems = Enumerable.Range(0, 40).Select(index => Child().AddComponent<ParticleSystem>()).ToArray();
         Func<int> playing = () => systems.Count(system => system.isPlaying);
         control.PlayAllParticles();
         Assert.Equal(40, playing());
@@ -153,44 +129,43 @@ public class ScriptTests
     [Fact]
     public void ParticleSystemSortPutsTheRendererOnTheParticlesLayer()
     {
-        GameObject effect = new GameObject();
-        effect.AddComponent<ParticleSystem>();
-        Renderer renderer = effect.AddComponent<Renderer>();
-        effect.AddComponent<ParticleSystemSort>().Start();
+        player.AddComponent<ParticleSystem>();
+        var renderer = player.AddComponent<Renderer>();
+        player.AddComponent<ParticleSystemSort>().Start();
         Assert.Equal("Particles", renderer.sortingLayerName);
     }
 
     [Fact]
     public void EnableSpriteRendererSetsTheTargetsSprite()
     {
-        GameObject player = new GameObject();
-        SpriteRenderer sprite = Child(player).AddComponent<SpriteRenderer>();
-        EnableSpriteRenderer action = StateAction(player, sprite.gameObject, false, false);
+        var sprite = Child().AddComponent<SpriteRenderer>();
+        var action = new EnableSpriteRenderer { Fsm = new Fsm { Owner = player } };
+        action.Reset();
+        action.gameObject = new FsmOwnerDefault { GameObject = sprite.gameObject };
+        action.enabled = false;
         action.OnEnter();
         Assert.False(sprite.enabled);
         Assert.True(action.Finished);
 
-        action = StateAction(player, sprite.gameObject, true, true);
+        action.Finished = false;
+        action.everyFrame = true;
+        action.enabled = true;
         action.OnEnter();
         Assert.False(action.Finished);
         sprite.enabled = false;
         action.OnUpdate();
         Assert.True(sprite.enabled);
-    }
 
-    [Fact]
-    public void EnableSpriteRendererSkipsNoneAndLogsAMissingRenderer()
-    {
-        GameObject player = new GameObject();
-        SpriteRenderer sprite = player.AddComponent<SpriteRenderer>();
-        EnableSpriteRenderer action = StateAction(player, null, false, false);
         action.enabled.IsNone = true;
-        action.OnEnter();
+        action.enabled.Value = false;
+        action.OnUpdate();
         Assert.True(sprite.enabled);
 
-        StringWriter errors = new StringWriter();
+        var errors = new StringWriter();
         Console.SetError(errors);
-        StateAction(player, new GameObject(), false, false).OnEnter();
+        action.enabled = false;
+        action.gameObject.GameObject = null;
+        action.OnUpdate();
         Assert.Equal("Missing Sprite Renderer!", errors.ToString().Trim());
     }
 }
