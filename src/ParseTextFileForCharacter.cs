@@ -12,10 +12,6 @@ public class ParseTextFileForCharacter : MonoBehaviour
     /// </summary>
     public virtual string GetCharacter(int location)
     {
-        char character = default(char);
-        string returnCharacter = null;
-        character = this.textFile.text[location];
-        returnCharacter = character.ToString();
-        return returnCharacter;
+        return this.textFile.text[location].ToString();
     }
 }

@@ -17,12 +17,10 @@ public class ParticlePlaybackControl : MonoBehaviour
     public virtual void PlaySomeParticles()
     {
         Component[] particles = this.gameObject.GetComponentsInChildren(typeof(ParticleSystem));
-        int randomValue = 0;
         for (int index = 0; index < particles.Length; index++)
         {
             // Range(0, 10) yields 0 to 9, so each system plays with even odds.
-            randomValue = UnityEngine.Random.Range(0, 10);
-            if ((randomValue >= 5))
+            if (UnityEngine.Random.Range(0, 10) >= 5)
             {
                 ((ParticleSystem)particles[index]).Play();
             }

@@ -13,6 +13,6 @@ public class ParticleSystemSort : MonoBehaviour
     }
     public virtual void Start()
     {
-        ((Component)this.GetComponent<ParticleSystem>()).GetComponent<Renderer>().sortingLayerName = this.sortingLayerName;
+        this.GetComponent<ParticleSystem>().GetComponent<Renderer>().sortingLayerName = this.sortingLayerName;
     }
 }
