@@ -35,17 +35,17 @@ public class MinimumXVelocity : MonoBehaviour
         if (watching)
         {
             // Raises any sideways speed under 1.3 to exactly 1.3, keeping its direction.
-            if ((Mathf.Abs(rb2d.velocity.x) < minimumSpeed))
+            if (Mathf.Abs(rb2d.velocity.x) < minimumSpeed)
             {
                 float travel;
                 // Zero counts as positive, so a stopped body is pushed right.
-                if ((rb2d.velocity.x >= 0))
+                if (rb2d.velocity.x >= 0)
                 {
-                    travel = (minimumSpeed * 1);
+                    travel = minimumSpeed;
                 }
                 else
                 {
-                    travel = (minimumSpeed * -1);
+                    travel = -minimumSpeed;
                 }
                 Vector2 updateX = rb2d.velocity;
                 updateX.x = travel;
