@@ -3,12 +3,10 @@ using UnityEngine;
 [System.Serializable]
 public class AndroidQuit : MonoBehaviour
 {
-    public AndroidQuit() { }
     public virtual void Update()
     {
         // Unity reports the Android back button as the Escape key.
         if (Input.GetKeyDown(KeyCode.Escape))
             Application.Quit();
     }
-    public virtual void Main() { }
 }

@@ -5,7 +5,6 @@ using UnityEngine;
 public class AudPlayScript : MonoBehaviour
 {
     private AudioSource aud;
-    public AudPlayScript() { }
     public virtual void Start()
     {
         aud = GetComponent<AudioSource>();

@@ -5,7 +5,6 @@ using UnityEngine;
 public class AutoOrderLayerOfGraphics : MonoBehaviour
 {
     private SpriteRenderer childGraphics;
-    public AutoOrderLayerOfGraphics() { }
     public virtual void Start()
     {
         this.childGraphics = (SpriteRenderer)this.transform.GetComponentInChildren(typeof(SpriteRenderer));

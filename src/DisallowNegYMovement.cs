@@ -6,7 +6,6 @@ public class DisallowNegYMovement : MonoBehaviour
 {
     public bool watching;
     private Rigidbody2D rb2d;
-    public DisallowNegYMovement() { }
     public virtual void Start()
     {
         watching = false;

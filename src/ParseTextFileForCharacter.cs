@@ -5,7 +5,6 @@ using UnityEngine;
 public class ParseTextFileForCharacter : MonoBehaviour
 {
     public TextAsset textFile;
-    public ParseTextFileForCharacter() { }
     /// <summary>
     /// Returns one character as a string; location must be within 0 to text length minus one or
     /// indexing throws.

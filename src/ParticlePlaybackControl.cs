@@ -5,7 +5,6 @@ using UnityEngine;
 [ExecuteInEditMode]
 public class ParticlePlaybackControl : MonoBehaviour
 {
-    public ParticlePlaybackControl() { }
     public virtual void PlayAllParticles()
     {
         // Includes systems on this object and inactive children are skipped.

@@ -5,7 +5,6 @@ using UnityEngine;
 public class PreloadResources : MonoBehaviour
 {
     public Sprite[] spriteGraphics;
-    public PreloadResources() { }
     public virtual void Awake()
     {
         // Keeps the object and its sprite references alive across scene loads.

@@ -4,7 +4,6 @@ using UnityEngine;
 [Serializable]
 public class SIXTYFPS : MonoBehaviour
 {
-    public SIXTYFPS() { }
     public virtual void Awake()
     {
         // Set once in Awake; other code may change it later.
